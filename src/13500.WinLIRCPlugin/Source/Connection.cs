@@ -86,9 +86,9 @@ namespace WINLIRC_PLUGIN
 
       public static void LoadSetup()
       {
-        if (System.IO.File.Exists(Application.ExecutablePath.Remove(Application.ExecutablePath.LastIndexOf("\\")).ToString() + "\\plugins\\process\\" + "WinLIRC_Plugin.xml"))
+        if (System.IO.File.Exists(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "plugins", "process", "WinLIRC_Plugin.xml")))
         {
-          doc.Load(Application.ExecutablePath.Remove(Application.ExecutablePath.LastIndexOf("\\")).ToString() + "\\plugins\\process\\" + "WinLIRC_Plugin.xml");
+          doc.Load(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "plugins", "process", "WinLIRC_Plugin.xml"));
 
           XmlElement root = doc.DocumentElement;
           XmlNodeList Setup = root.GetElementsByTagName("Setup");
@@ -180,7 +180,7 @@ namespace WINLIRC_PLUGIN
 
           try
           {
-            doc.Load(Application.ExecutablePath.Remove(Application.ExecutablePath.LastIndexOf("\\")).ToString() + "\\plugins\\process\\" + "WinLIRC_Plugin.xml");
+            doc.Load(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "plugins", "process", "WinLIRC_Plugin.xml"));
           }
           catch
           {
@@ -400,7 +400,7 @@ namespace WINLIRC_PLUGIN
         write.ConformanceLevel = ConformanceLevel.Document;
         write.Indent = true;
 
-        XmlWriter xWriter = XmlWriter.Create(Application.ExecutablePath.Remove(Application.ExecutablePath.LastIndexOf("\\")).ToString() + "\\plugins\\process\\" + "WinLIRC_Plugin.xml", write);
+        XmlWriter xWriter = XmlWriter.Create(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "plugins", "process", "WinLIRC_Plugin.xml"), write);
         xWriter.WriteStartElement("WINLIRC_PLUGIN_SETTINGS");
         for (int i = 0; i < wnd.IRlist.Items.Count; i++)
         {
@@ -446,12 +446,12 @@ namespace WINLIRC_PLUGIN
       public static void LoadSettingsFromXML()
       {
 
-        if (System.IO.File.Exists(Application.ExecutablePath.Remove(Application.ExecutablePath.LastIndexOf("\\")).ToString() + "\\plugins\\process\\" + "WinLIRC_Plugin.xml"))
+        if (System.IO.File.Exists(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "plugins", "process", "WinLIRC_Plugin.xml")))
         {
           try
           {
 
-            doc.Load(Application.ExecutablePath.Remove(Application.ExecutablePath.LastIndexOf("\\")).ToString() + "\\plugins\\process\\" + "WinLIRC_Plugin.xml");
+            doc.Load(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "plugins", "process", "WinLIRC_Plugin.xml"));
             XmlElement root = doc.DocumentElement;
 
             if (Logging.enabled == true)

@@ -20,7 +20,7 @@ namespace WINLIRC_PLUGIN
 
           if (Logpath == "")
           {
-            Logpath = Application.ExecutablePath.Remove(Application.ExecutablePath.LastIndexOf("\\")).ToString() + "\\plugins\\process\\" + "WinLIRC_Plugin_" +DateTime.Now.Date.Year + "-" + DateTime.Now.Date.Month + "-" + DateTime.Now.Date.Day +"_"+ DateTime.Now.Hour + "-" + DateTime.Now.Minute + ".txt";
+            Logpath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "plugins", "process", "WinLIRC_Plugin_" +DateTime.Now.Date.Year + "-" + DateTime.Now.Date.Month + "-" + DateTime.Now.Date.Day +"_"+ DateTime.Now.Hour + "-" + DateTime.Now.Minute + ".txt");
           }
 
           System.IO.FileStream fs = new System.IO.FileStream(Logpath,
