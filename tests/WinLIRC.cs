@@ -34,7 +34,7 @@ namespace WinLIRC_Plugin.Tests
     public int Port { get { return ((IPEndPoint)Listener.LocalEndpoint).Port; } }
 
     // What a new MediaPortal process starts with: the plug-in keeps all its state in static fields.
-    static void NewProcess()
+    public static void NewProcess()
     {
       Connection.configmode = false;
       Array.Clear(Connection.IRassign, 0, Connection.IRassign.Length);
@@ -82,6 +82,14 @@ namespace WinLIRC_Plugin.Tests
     {
       string action;
       return actions.TryTake(out action, milliseconds) ? action : null;
+    }
+
+    // Waits up to two seconds for what the plug-in does on the socket's thread.
+    public static bool Until(Func<bool> done)
+    {
+      for (int i = 0; i < 20 && !done(); i++)
+        Thread.Sleep(100);
+      return done();
     }
 
     // True when the plug-in has closed its connection.

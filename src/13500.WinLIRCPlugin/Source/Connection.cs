@@ -160,6 +160,7 @@ namespace WINLIRC_PLUGIN
 
           IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse(IP), port);
           mClient = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+          connectDone.Reset();
           mClient.BeginConnect(endPoint, new AsyncCallback(ConnectCallback), mClient);
           connectDone.WaitOne(5000, true);
           if (mClient.Connected == false)

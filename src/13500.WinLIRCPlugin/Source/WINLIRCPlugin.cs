@@ -53,10 +53,10 @@ namespace WINLIRC_PLUGIN
             Logging.Log("Plugin configuration window started");
             Connection con = new Connection();
             Settings wnd      = new Settings();
-            wnd.Show();
             Connection.wnd = wnd;
             Connection.configmode = true;
             Connection.connect();
+            wnd.Show();
 
         }
 
