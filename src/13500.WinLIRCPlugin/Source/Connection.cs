@@ -295,6 +295,7 @@ namespace WINLIRC_PLUGIN
               else
               {
                 LastIR = IRCOMMAND;
+                lasttick = Environment.TickCount;
               }
 
                 if (ActionToSend != "null")
