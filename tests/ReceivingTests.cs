@@ -75,9 +75,9 @@ namespace WinLIRC_Plugin.Tests
     {
       using (WinLIRC winlirc = new WinLIRC())
       {
+        winlirc.Save("True", 200, "False");
         foreach (string old in Directory.GetFiles(WinLIRC.Folder, "WinLIRC_Plugin_*.txt"))
           File.Delete(old);
-        winlirc.Save("True", 200, "False");
         Start(winlirc).Stop();
         string[] logs = Directory.GetFiles(WinLIRC.Folder, "WinLIRC_Plugin_" + DateTime.Now.Year + "-" + DateTime.Now.Month + "-" + DateTime.Now.Day + "_*.txt");
         Assert.Contains("Setup PORT " + winlirc.Port, File.ReadAllText(Assert.Single(logs)));
