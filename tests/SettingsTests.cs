@@ -57,11 +57,13 @@ namespace WinLIRC_Plugin.Tests
       using (WinLIRC winlirc = new WinLIRC())
       {
         winlirc.Save("False", 200, "False");
+        Control.CheckForIllegalCrossThreadCalls = true; // as on Windows under a debugger
         Settings form = Open(winlirc);
         Click(form, "Button_Learn");
         Assert.False(form.Controls["Btn_Save"].Enabled);
 
         Row(form, "ACTION_PLAY").Selected = true;
+        winlirc.SendLine("SIGHUP");
         winlirc.Send("KEY_PLAY");
         Assert.True(WinLIRC.Until(() => form.lastir.Text == "KEY_PLAY"));
         Assert.Equal("KEY_PLAY", Row(form, "ACTION_PLAY").SubItems[1].Text);

@@ -11,12 +11,14 @@ namespace WinLIRC_Plugin.Tests
     {
       using (WinLIRC winlirc = new WinLIRC())
       {
-        winlirc.Save("False", 200, "False", "KEY_UP|ACTION_MOVE_UP", "KEY_OK|ACTION_SELECT_ITEM");
+        winlirc.Save("False", 200, "False", "KEY_UP|ACTION_MOVE_UP", "KEY_OK|ACTION_SELECT_ITEM", "KEY_RED|ACTION_RED");
         IPlugin plugin = new Plugin();
         plugin.Start();
         winlirc.Accept();
 
         winlirc.Send("KEY_MENU");
+        winlirc.Send("KEY_RED");
+        winlirc.SendLine("SIGHUP");
         winlirc.Send("KEY_UP");
         winlirc.Send("KEY_OK");
 

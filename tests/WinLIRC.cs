@@ -64,10 +64,16 @@ namespace WinLIRC_Plugin.Tests
       client.NoDelay = true;
     }
 
-    // One IR event as WinLIRC sends it, then a pause so that each line arrives on its own.
+    // One IR event as WinLIRC sends it.
     public void Send(string button, string repeat = "00")
     {
-      byte[] line = Encoding.ASCII.GetBytes("0000000000eab154 " + repeat + " " + button + " myremote\n");
+      SendLine("0000000000eab154 " + repeat + " " + button + " myremote");
+    }
+
+    // One line from the server, then a pause so that each line arrives on its own.
+    public void SendLine(string text)
+    {
+      byte[] line = Encoding.ASCII.GetBytes(text + "\n");
       client.GetStream().Write(line, 0, line.Length);
       Thread.Sleep(100);
     }
@@ -84,11 +90,14 @@ namespace WinLIRC_Plugin.Tests
       return actions.TryTake(out action, milliseconds) ? action : null;
     }
 
-    // Waits up to two seconds for what the plug-in does on the socket's thread.
+    // Waits up to two seconds for what the plug-in does on the socket's thread, running the window's messages meanwhile.
     public static bool Until(Func<bool> done)
     {
       for (int i = 0; i < 20 && !done(); i++)
+      {
+        Application.DoEvents();
         Thread.Sleep(100);
+      }
       return done();
     }
 

@@ -258,6 +258,7 @@ namespace WINLIRC_PLUGIN
 
               if ((GetCommandName(state.sb.ToString(), true) != "null") && wnd.learn == true)
               {
+                wnd.Invoke((MethodInvoker)delegate {
                 wnd.lastir.Text = GetCommandName(state.sb.ToString(), true);
                 if (wnd.IRlist.SelectedItems.Count > 0)
                 {
@@ -269,6 +270,7 @@ namespace WINLIRC_PLUGIN
                     
                   }
                 }
+                });
               }
             }
             else
@@ -298,7 +300,7 @@ namespace WINLIRC_PLUGIN
                 lasttick = Environment.TickCount;
               }
 
-                if (ActionToSend != "null")
+                if (ActionToSend != "null" && System.Enum.IsDefined(typeof(Action.ActionType), ActionToSend))
                 {
                   Action action = new Action((Action.ActionType)System.Enum.Parse(typeof(Action.ActionType), ActionToSend), 0, 0);
                   Logging.Log("-----> Send action to MP #0106");
@@ -354,6 +356,8 @@ namespace WINLIRC_PLUGIN
       private static String GetCommandName(String Data, bool risingedge)
       {
         String[] elements = Data.Split(' ');
+        if (elements.Length < 3)
+          return "null";
 
         if (risingedge == true)
         {
