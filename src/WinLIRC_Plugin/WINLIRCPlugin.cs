@@ -51,7 +51,6 @@ namespace WINLIRC_PLUGIN
         public void ShowPlugin()
         {
             Logging.Log("Plugin configuration window started");
-            Connection con = new Connection();
             Settings wnd      = new Settings();
             Connection.wnd = wnd;
             Connection.configmode = true;
