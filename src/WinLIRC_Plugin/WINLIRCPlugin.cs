@@ -11,7 +11,7 @@ namespace WINLIRC_PLUGIN
     {
     }
 
-    #region ISetupForm Members
+    #region IPlugin Members
 
     public void Start()
     {
